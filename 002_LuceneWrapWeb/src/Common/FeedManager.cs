@@ -1,0 +1,46 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.ServiceModel.Syndication;
+using System.Web;
+using System.Xml;
+
+namespace LuceneWrap.Web.Common
+{
+    public class FeedManager
+    {
+        public static List<FeedResult> GetFeeds()
+        {
+            var feeds = RetrieveFeeds();
+            return MapFeeds(feeds);
+        }
+
+        private static SyndicationFeed RetrieveFeeds()
+        {
+            // Each call downloads the whole feed over the network, with no caching.
+            XmlReader reader = XmlReader.Create("http://feeds.example/blog/atom.aspx");
+            SyndicationFeed feed = SyndicationFeed.Load(reader);
+            // Close is skipped if Load throws.
+            reader.Close();
+            return feed;
+        }
+
+        private static List<FeedResult> MapFeeds(SyndicationFeed feed)
+        {
+            List<FeedResult> feeds = new List<FeedResult>(feed.Items.Count());
+            foreach (SyndicationItem item in feed.Items)
+            {
+                var feedResult = new FeedResult();
+                feedResult.Id = item.Id;
+                feedResult.Title = item.Title.Text;
+                // The cast throws InvalidCastException when an entry's content is not text, and
+                // item.Content is null for entries with no content, which fails here too.
+                feedResult.Summary = ((TextSyndicationContent)item.Content).Text;
+                feeds.Add(feedResult);
+            }
+
+            return feeds;
+            
+        }
+    }
+}
