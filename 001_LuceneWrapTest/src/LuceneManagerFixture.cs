@@ -12,10 +12,17 @@ namespace LuceneWrap.Test
         private LuceneManager<FeedResult> _luceneManager = new LuceneManager<FeedResult>();
         private LuceneSearcher _luceneSearcher = new LuceneSearcher();
 
+        [OneTimeSetUp]
+        public void DropIndex()
+        {
+            _luceneManager.DropIndex();
+        }
+
         [SetUp]
         public void InitTest() {}
 
         [Test]
+        [Order(1)]
         public void WriteIndex_Test()
         {
             var feed = FeedManager.GetFeeds();
@@ -26,12 +33,13 @@ namespace LuceneWrap.Test
             // Commit makes the added items visible to a later search; without it
             // SearchInIndex_Test would find nothing written by this run.
             _luceneManager.FinalizeWriter(commit: true);
+            Assert.That(_luceneSearcher.Search<FeedResult>("Title", "*:*"), Has.Count.EqualTo(feed.Count));
         }
 
         [Test]
+        [Order(2)]
         public void SearchInIndex_Test()
         {
-            // Nothing is asserted; results are only printed, so an empty result still passes.
             var result = _luceneSearcher.Search<FeedResult>("Summary", "presentation");
 
             foreach(var r in result)
@@ -41,9 +49,11 @@ namespace LuceneWrap.Test
                 Console.WriteLine(r.Summary);
                 Console.WriteLine(Environment.NewLine);
             }
+            Assert.That(result.Single().Summary, Does.Contain("presentation"));
         }
 
         [Test]
+        [Order(3)]
         public void UpdateIndex_Test()
         {
             var feed        = FeedManager.GetFeeds();
@@ -62,6 +72,7 @@ namespace LuceneWrap.Test
         }
 
         [Test]
+        [Order(4)]
         public void SearchModifiedEntry_Test()
         {
             // Finds results only after UpdateIndex_Test has committed, since nothing here writes
@@ -75,6 +86,26 @@ namespace LuceneWrap.Test
                 Console.WriteLine(r.Summary);
                 Console.WriteLine(Environment.NewLine);
             }
+            var firstRecord = FeedManager.GetFeeds().First();
+            var entry       = result.Single();
+            Assert.That(new[] { entry.Id, entry.Title, entry.Summary },
+                Is.EqualTo(new[] { firstRecord.Id, firstRecord.Title, "CIAO CIAO" }));
+        }
+
+        [Test, Order(5)]
+        public void IndexRules_Test()
+        {
+            var firstRecord = FeedManager.GetFeeds().First();
+
+            // Id is one exact term, which the analysed query does not match.
+            Assert.That(_luceneSearcher.Search<FeedResult>("Id", firstRecord.Id), Is.Empty);
+            // The modified entry's old Summary went with it.
+            Assert.That(_luceneSearcher.Search<FeedResult>("Summary", "presentation"), Is.Empty);
+
+            // The update kept the number of entries, and an add that is not committed is dropped.
+            _luceneManager.AddItemToIndex(firstRecord);
+            _luceneManager.FinalizeWriter(commit: false);
+            Assert.That(_luceneSearcher.Search<FeedResult>("Title", "*:*"), Has.Count.EqualTo(3));
         }
     }
 }

@@ -17,6 +17,16 @@ namespace LuceneWrap.Web
 
         protected void btnBuildIndex_Click(object sender, EventArgs e)
         {
+            var luceneManager = new LuceneManager<FeedResult>();
+            foreach (var f in FeedManager.GetFeeds())
+                luceneManager.AddItemToIndex(f);
+
+            luceneManager.FinalizeWriter(commit: true);
+        }
+
+        protected void btnDropIndex_Click(object sender, EventArgs e)
+        {
+            new LuceneManager<FeedResult>().DropIndex();
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Linq;
 using System.ServiceModel.Syndication;
 using System.Web;
@@ -18,7 +19,7 @@ namespace LuceneWrap.Web.Common
         private static SyndicationFeed RetrieveFeeds()
         {
             // Each call downloads the whole feed over the network, with no caching.
-            XmlReader reader = XmlReader.Create("http://feeds.example/blog/atom.aspx");
+            XmlReader reader = XmlReader.Create(ConfigurationManager.AppSettings["FeedUrl"] ?? "http://feeds.example/blog/atom.aspx");
             SyndicationFeed feed = SyndicationFeed.Load(reader);
             // Close is skipped if Load throws.
             reader.Close();
