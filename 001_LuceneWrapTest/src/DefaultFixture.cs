@@ -19,6 +19,7 @@ namespace LuceneWrap.Test
             Click("btnDropIndex_Click");
             Click("btnBuildIndex_Click");
             Assert.That(_luceneSearcher.Search<FeedResult>("Summary", "presentation"), Has.Count.EqualTo(1));
+            Assert.That(_luceneSearcher.Search<FeedResult>("Summary", "mapping"), Has.Count.EqualTo(1));
         }
 
         [Test]

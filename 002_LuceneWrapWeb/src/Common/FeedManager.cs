@@ -19,11 +19,10 @@ namespace LuceneWrap.Web.Common
         private static SyndicationFeed RetrieveFeeds()
         {
             // Each call downloads the whole feed over the network, with no caching.
-            XmlReader reader = XmlReader.Create(ConfigurationManager.AppSettings["FeedUrl"] ?? "http://feeds.example/blog/atom.aspx");
-            SyndicationFeed feed = SyndicationFeed.Load(reader);
-            // Close is skipped if Load throws.
-            reader.Close();
-            return feed;
+            using (XmlReader reader = XmlReader.Create(ConfigurationManager.AppSettings["FeedUrl"] ?? "http://feeds.example/blog/atom.aspx"))
+            {
+                return SyndicationFeed.Load(reader);
+            }
         }
 
         private static List<FeedResult> MapFeeds(SyndicationFeed feed)
@@ -34,9 +33,7 @@ namespace LuceneWrap.Web.Common
                 var feedResult = new FeedResult();
                 feedResult.Id = item.Id;
                 feedResult.Title = item.Title.Text;
-                // The cast throws InvalidCastException when an entry's content is not text, and
-                // item.Content is null for entries with no content, which fails here too.
-                feedResult.Summary = ((TextSyndicationContent)item.Content).Text;
+                feedResult.Summary = ((item.Content as TextSyndicationContent) ?? item.Summary)?.Text;
                 feeds.Add(feedResult);
             }
 
