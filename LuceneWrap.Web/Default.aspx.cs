@@ -12,7 +12,7 @@ namespace LuceneWrap.Web
         {
             // The feed is downloaded and mapped on every load, postbacks included, and the result
             // is discarded.
-            var feeds = FeedManager.GetFeeds();
+            FeedManager.GetFeeds();
         }
 
         protected void btnBuildIndex_Click(object sender, EventArgs e)

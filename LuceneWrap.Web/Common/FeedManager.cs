@@ -33,7 +33,7 @@ namespace LuceneWrap.Web.Common
                 var feedResult = new FeedResult();
                 feedResult.Id = item.Id;
                 feedResult.Title = item.Title.Text;
-                feedResult.Summary = ((item.Content as TextSyndicationContent) ?? item.Summary)?.Text;
+                feedResult.Summary = (item.Content as TextSyndicationContent ?? item.Summary)?.Text;
                 feeds.Add(feedResult);
             }
 
